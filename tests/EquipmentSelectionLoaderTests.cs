@@ -60,12 +60,13 @@ namespace BelneLia.Exchange.EquipmentSelection.Tests
         }
 
         /// <summary>
-        /// A tool that stands in the folder as an executable is found too.
+        /// A tool that stands in the folder as an executable is found too, past a library that is not managed code.
         /// </summary>
         [Fact]
         public void LoadSelectionToolFindsToolInExe()
         {
             CopyBuilt("SelectionTool.dll", "SelectionTool.exe");
+            File.WriteAllBytes(Path.Combine(_ToolFolder, "Native.dll"), new byte[64]);
             EquipmentSelectionLoader loader = CreateLoaderInToolDomain();
             Assert.True(loader.LoadSelectionTool(_ToolFolder));
             Assert.Equal("<SelectionResult UserName=\"anna\" />", loader.GetSelectionResult(new StartContext(string.Empty, "anna", "OK"), IntPtr.Zero));

@@ -46,9 +46,9 @@ namespace BelneLia.Exchange.EquipmentSelection
                 Assembly toolAsm = GetToolAssembly(pathOfTool, out toolType);
                 if (toolAsm != null)
                 {
-                    if (File.Exists(toolAsm + ".config"))
+                    if (File.Exists(toolAsm.Location + ".config"))
                     {
-                        AppDomain.CurrentDomain.SetupInformation.ConfigurationFile = toolAsm + ".config";
+                        AppDomain.CurrentDomain.SetData("APP_CONFIG_FILE", toolAsm.Location + ".config");
                     }
 
                     AppDomain.CurrentDomain.Load(toolAsm.GetName());
@@ -120,7 +120,15 @@ namespace BelneLia.Exchange.EquipmentSelection
                 FileInfo[] files = currentDirectory.GetFiles("*.dll", System.IO.SearchOption.TopDirectoryOnly);
                 foreach (FileInfo file in files)
                 {
-                    Assembly tmpAsm = Assembly.LoadFile(file.FullName);
+                    Assembly tmpAsm = null;
+                    try
+                    {
+                        tmpAsm = Assembly.LoadFile(file.FullName);
+                    }
+                    catch (BadImageFormatException)
+                    {
+                    }
+
                     if (tmpAsm != null && tmpAsm.FullName != typeof(IEquipmentSelection).Assembly.FullName)
                     {
                         foreach (Type type in tmpAsm.GetTypes())
@@ -147,7 +155,14 @@ namespace BelneLia.Exchange.EquipmentSelection
                     files = currentDirectory.GetFiles("*.exe", System.IO.SearchOption.TopDirectoryOnly);
                     foreach (FileInfo file in files)
                     {
-                        Assembly tmpAsm = Assembly.LoadFile(file.FullName);
+                        Assembly tmpAsm = null;
+                        try
+                        {
+                            tmpAsm = Assembly.LoadFile(file.FullName);
+                        }
+                        catch (BadImageFormatException)
+                        {
+                        }
 
                         if (tmpAsm != null && tmpAsm.FullName != typeof(IEquipmentSelection).Assembly.FullName)
                         {
