@@ -12,7 +12,7 @@ namespace BelneLia.Exchange.EquipmentSelection
         /// <summary>
         /// The tool instance.
         /// </summary>
-        private IEquipmentSelection _toolInstance;
+        private IEquipmentSelection _ToolInstance;
 
         /// <summary>
         /// The tool cookie   - it has some value if user pressed 'OK' button on tool
@@ -25,7 +25,7 @@ namespace BelneLia.Exchange.EquipmentSelection
         /// </summary>
         public EquipmentSelectionLoader()
         {
-            _toolInstance = null;
+            _ToolInstance = null;
         }
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace BelneLia.Exchange.EquipmentSelection
         /// </returns>
         public bool LoadSelectionTool(string pathOfTool)
         {
-            _toolInstance = null;
+            _ToolInstance = null;
             try
             {
                 Type toolType = null;
@@ -52,14 +52,14 @@ namespace BelneLia.Exchange.EquipmentSelection
                     }
 
                     AppDomain.CurrentDomain.Load(toolAsm.GetName());
-                    _toolInstance = AppDomain.CurrentDomain.CreateInstanceAndUnwrap(toolAsm.FullName, toolType.FullName) as IEquipmentSelection;
+                    _ToolInstance = AppDomain.CurrentDomain.CreateInstanceAndUnwrap(toolAsm.FullName, toolType.FullName) as IEquipmentSelection;
                 }
             }
             catch (Exception)
             {
             }
 
-            return _toolInstance != null;
+            return _ToolInstance != null;
         }
 
         /// <summary>
@@ -77,13 +77,13 @@ namespace BelneLia.Exchange.EquipmentSelection
         public string GetSelectionResult(StartContext context, IntPtr mainWindowHandler)
         {
             string toolResult = string.Empty;
-            if (_toolInstance != null)
+            if (_ToolInstance != null)
             {
-                _toolInstance.SetContext(context);
-                _Cookie = _toolInstance.ShowDialog(mainWindowHandler);
+                _ToolInstance.SetContext(context);
+                _Cookie = _ToolInstance.ShowDialog(mainWindowHandler);
                 if (!string.IsNullOrEmpty(_Cookie))
                 {
-                    toolResult = _toolInstance.GetResult();
+                    toolResult = _ToolInstance.GetResult();
                 }
             }
 

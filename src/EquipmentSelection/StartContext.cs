@@ -33,10 +33,10 @@ namespace BelneLia.Exchange.EquipmentSelection
                 AdditionalParameters paramDictionary = new AdditionalParameters();
                 if (!string.IsNullOrEmpty(_AdditionalParametersXML))
                 {
-                    System.Xml.XmlDocument pXmlDocument = new System.Xml.XmlDocument();
-                    pXmlDocument.XmlResolver = null;
-                    pXmlDocument.LoadXml(_AdditionalParametersXML);
-                    System.Xml.XmlNodeList nodes = pXmlDocument.GetElementsByTagName("AdditionalParameters");
+                    System.Xml.XmlDocument xmlDocument = new System.Xml.XmlDocument();
+                    xmlDocument.XmlResolver = null;
+                    xmlDocument.LoadXml(_AdditionalParametersXML);
+                    System.Xml.XmlNodeList nodes = xmlDocument.GetElementsByTagName("AdditionalParameters");
                     if (nodes != null
                         && nodes.Count > 0)
                     {
