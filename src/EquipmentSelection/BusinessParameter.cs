@@ -85,8 +85,7 @@ namespace BelneLia.Exchange.EquipmentSelection
         /// </returns>
         public override string ToString()
         {
-            string desp = "Code Name:<" + CodeName + ">; Display Name:<" + DisplayName + ">; Value:<" + Value + ">";
-            return desp;
+            return "Code Name:<" + CodeName + ">; Display Name:<" + DisplayName + ">; Value:<" + Value + ">";
         }
     }
 }
