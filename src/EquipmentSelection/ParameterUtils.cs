@@ -14,7 +14,7 @@ namespace BelneLia.Exchange.EquipmentSelection
         private static Dictionary<ParameterKnownKeys, string> _ParameterKnownKeysToStrDictionary;
 
         /// <summary>
-        /// The string s to parameter known keys.
+        /// The strings to parameter known keys.
         /// </summary>
         private static Dictionary<string, ParameterKnownKeys> _StrToParameterKnownKeysDictionary;
 
